@@ -12,6 +12,7 @@ namespace _14_INotifyDataErrorInfo {
     public partial class MainPage : System.Windows.Controls.UserControl {
         public MainPage() {
             InitializeComponent();
+            DataContext = new Employee();
         }
     }
     /// <summary>

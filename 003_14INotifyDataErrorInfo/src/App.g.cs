@@ -1,0 +1,11 @@
+namespace _14_INotifyDataErrorInfo {
+    public partial class App {
+        private bool _contentLoaded;
+        public void InitializeComponent() {
+            if (_contentLoaded != true) {
+                _contentLoaded = true;
+                System.Windows.Application.LoadComponent(this, new System.Uri("/14-INotifyDataErrorInfo;component/App.xaml", System.UriKind.Relative));
+            }
+        }
+    }
+}
