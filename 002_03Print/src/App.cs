@@ -32,7 +32,7 @@ namespace _03_Print
 
         public void InitializeComponent()
         {
-            if (_contentLoaded != true)
+            if (!_contentLoaded)
             {
                 _contentLoaded = true;
                 System.Windows.Application.LoadComponent(this, new System.Uri("/03-Print;component/App.xaml", System.UriKind.Relative));

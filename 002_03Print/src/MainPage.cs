@@ -39,7 +39,7 @@ namespace _03_Print
         // This method populates the fields of the XAML file that contains the markup for this control.
         public void InitializeComponent()
         {
-            if (_contentLoaded != true)
+            if (!_contentLoaded)
             {
                 _contentLoaded = true;
                 System.Windows.Application.LoadComponent(this, new System.Uri("/03-Print;component/MainPage.xaml", System.UriKind.Relative));

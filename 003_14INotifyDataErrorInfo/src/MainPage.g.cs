@@ -5,7 +5,7 @@ namespace _14_INotifyDataErrorInfo {
         private bool _contentLoaded;
         // This method populates the fields of the XAML file that contains the markup for this control.
         public void InitializeComponent() {
-            if (_contentLoaded != true) {
+            if (!_contentLoaded) {
                 _contentLoaded = true;
                 System.Windows.Application.LoadComponent(this, new System.Uri("/14-INotifyDataErrorInfo;component/MainPage.xaml", System.UriKind.Relative));
                 LayoutRoot = (System.Windows.Controls.Grid)base.FindName("LayoutRoot");
